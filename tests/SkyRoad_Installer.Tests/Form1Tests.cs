@@ -1,0 +1,134 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Reflection;
+using System.Text;
+using System.Windows.Forms;
+using SkyRoad_Installer;
+using Xunit;
+
+public class Form1Tests : IDisposable
+{
+    private const string PROMPT = "<GTA San Andreas Folder>";
+
+    private static readonly string[] GTA_DAT = { "# GTA:SA data file", @"IDE DATA\MAPS\LA\LAn.IDE", @"IPL DATA\MAPS\LA\LAn.IPL", @"IPL DATA\MAPS\LA\LAs.IPL" };
+
+    private readonly Form1 form = new Form1();
+
+    private readonly string gtaDir = Path.Combine(Path.GetTempPath(), "SkyRoadTest_" + Guid.NewGuid().ToString("N"));
+
+    private readonly string datPath;
+
+    public Form1Tests()
+    {
+        Directory.CreateDirectory(Path.Combine(gtaDir, "data", "maps"));
+        datPath = Path.Combine(gtaDir, "data", "gta.dat");
+        File.WriteAllLines(datPath, GTA_DAT);
+    }
+
+    public void Dispose()
+    {
+        form.Dispose();
+        Directory.Delete(gtaDir, true);
+    }
+
+    private T Field<T>(string name)
+    {
+        return (T)typeof(Form1).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+    }
+
+    private static object Call(object target, string name, params object[] args)
+    {
+        for (Type type = target.GetType(); type != null; type = type.BaseType)
+        {
+            MethodInfo method = type.GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
+            if (method != null)
+                return method.Invoke(target, args);
+        }
+        throw new MissingMethodException(name);
+    }
+
+    private TextBox DirTxt { get { return Field<TextBox>("dirTxt"); } }
+
+    private bool Install()
+    {
+        Shipped("skyRoad.IPL");
+        Shipped("skySpawns.IPL");
+        DirTxt.Text = gtaDir;
+        return (bool)Call(form, "Install");
+    }
+
+    private bool Uninstall()
+    {
+        DirTxt.Text = gtaDir;
+        return (bool)Call(form, "Uninstall");
+    }
+
+    private static byte[] Shipped(string name)
+    {
+        using (Stream res = typeof(Form1).Assembly.GetManifestResourceStream("SkyRoad_Installer.Resources." + name))
+        using (MemoryStream ms = new MemoryStream())
+        {
+            Assert.NotNull(res); //else Install would wait in its "Extraction Failed!" message box
+            res.CopyTo(ms);
+            return ms.ToArray();
+        }
+    }
+
+    private void Drop(string eventHandler, params string[] paths)
+    {
+        DragEventArgs e = new DragEventArgs(new DataObject(DataFormats.FileDrop, paths), 0, 0, 0, DragDropEffects.All, DragDropEffects.None);
+        Call(form, eventHandler, form, e);
+    }
+
+    [Fact]
+    public void Start_FormHasItsImagesShowsAndClosesOnEsc()
+    {
+        Assert.Equal(new Size(563, 300), form.BackgroundImage.Size);
+        Assert.NotNull(form.Icon);
+        Assert.Equal(2, Field<ImageList>("ButtonImages").Images.Count);
+        Assert.Equal(3, Field<ImageList>("XList").Images.Count);
+        Assert.Equal(PROMPT, DirTxt.Text);
+
+        form.Show();
+        Assert.True(form.Visible);
+        Call(form, "Form1_KeyPress", form, new KeyPressEventArgs((char)27));
+        Assert.True(form.IsDisposed);
+    }
+
+    [Fact]
+    public void ImageButton_ShowsOverAndDownImages()
+    {
+        ButtonEx button = Field<ButtonEx>("InstallBtn");
+        Image normal = ((PictureBox)button).Image;
+
+        Call(button, "OnMouseEnter", EventArgs.Empty);
+        Assert.Same(button.OnMouseOverImage, ((PictureBox)button).Image);
+        Call(button, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+        Assert.Same(button.OnMouseDownImage, ((PictureBox)button).Image);
+        Call(button, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+        Assert.Same(button.OnMouseOverImage, ((PictureBox)button).Image);
+        Call(button, "OnMouseLeave", EventArgs.Empty);
+        Assert.Same(normal, ((PictureBox)button).Image);
+    }
+
+    [Fact]
+    public void LinkLabel_UnderlinedWhileHovered()
+    {
+        PictureBox link = Field<PictureBox>("linkLblPb");
+        Func<Color> underline = () =>
+        {
+            using (Bitmap bmp = new Bitmap(form.ClientSize.Width, form.ClientSize.Height))
+            {
+                using (Graphics gr = Graphics.FromImage(bmp))
+                    Call(form, "OnPaint", new PaintEventArgs(gr, form.ClientRectangle));
+                return bmp.GetPixel(link.Left + link.Width / 2, link.Bottom);
+            }
+        };
+
+        Call(form, "linkLblPb_MouseEnter", link, EventArgs.Empty);
+        Assert.Equal(Color.Blue.ToArgb(), underline().ToArgb());
+        Call(form, "linkLblPb_MouseLeave", link, EventArgs.Empty);
+        Assert.NotEqual(Color.Blue.ToArgb(), underline().ToArgb());
+    }
+}

@@ -16,7 +16,7 @@ namespace SkyRoad_Installer
 
         private readonly string BACKUPEXT = ".SRBak";
 
-        private readonly string DIR_DATA_MAPS = @"data\maps";
+        private readonly string DIR_DATA_MAPS = Path.Combine("data", "maps");
 
         private readonly string DIR_DATA = @"data";
 

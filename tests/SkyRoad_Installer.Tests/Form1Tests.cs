@@ -131,4 +131,51 @@ public class Form1Tests : IDisposable
         Call(form, "linkLblPb_MouseLeave", link, EventArgs.Empty);
         Assert.NotEqual(Color.Blue.ToArgb(), underline().ToArgb());
     }
+
+    [Fact]
+    public void Install_ExtractsIplsBacksUpAndInsertsLinesBeforeLAn_OnceOnly()
+    {
+        byte[] original = File.ReadAllBytes(datPath);
+        byte[] skyRoad = Shipped("skyRoad.IPL"), skySpawns = Shipped("skySpawns.IPL");
+        string[] expected = { GTA_DAT[0], GTA_DAT[1], @"IPL DATA\MAPS\skyRoad\skyRoad.IPL", @"IPL DATA\MAPS\skyRoad\skySpawns.IPL", GTA_DAT[2], GTA_DAT[3] };
+
+        for (int i = 0; i < 2; i++)
+        {
+            Assert.True(Install());
+            Assert.Equal(skyRoad, File.ReadAllBytes(Path.Combine(gtaDir, "data", "maps", "skyRoad", "skyRoad.IPL")));
+            Assert.Equal(skySpawns, File.ReadAllBytes(Path.Combine(gtaDir, "data", "maps", "skyRoad", "skySpawns.IPL")));
+            Assert.Equal(expected, File.ReadAllLines(datPath));
+            Assert.Equal(original, File.ReadAllBytes(datPath + ".SRBak"));
+        }
+    }
+
+    [Fact]
+    public void Install_WithoutLAnLine_Fails()
+    {
+        File.WriteAllLines(datPath, new[] { GTA_DAT[0], GTA_DAT[3] });
+
+        Assert.False(Install());
+    }
+
+    [Fact]
+    public void Uninstall_RestoresGtaDatOnlyWhenBackedUp()
+    {
+        byte[] original = File.ReadAllBytes(datPath);
+        Assert.False(Uninstall());
+
+        Assert.True(Install());
+        Assert.True(Uninstall());
+        Assert.Equal(original, File.ReadAllBytes(datPath));
+        Assert.False(File.Exists(datPath + ".SRBak"));
+        Assert.False(Directory.Exists(Path.Combine(gtaDir, "data", "maps", "skyRoad")));
+    }
+
+    [Fact]
+    public void GtaDir_InvalidWithoutDataMaps()
+    {
+        DirTxt.Text = gtaDir;
+        Assert.False((bool)Call(form, "IsInvalidGTADir"));
+        DirTxt.Text = Path.Combine(gtaDir, "data");
+        Assert.True((bool)Call(form, "IsInvalidGTADir"));
+    }
 }

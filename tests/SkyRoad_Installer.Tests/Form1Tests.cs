@@ -178,4 +178,68 @@ public class Form1Tests : IDisposable
         DirTxt.Text = Path.Combine(gtaDir, "data");
         Assert.True((bool)Call(form, "IsInvalidGTADir"));
     }
+
+    [Fact]
+    public void DirPrompt_ClearedOnEnter_ShownOnLeaveWhileInvalid()
+    {
+        Call(form, "dirTxt_Enter", DirTxt, EventArgs.Empty);
+        Assert.Equal("", DirTxt.Text);
+        Assert.Equal(SystemColors.ControlText, DirTxt.ForeColor);
+
+        Call(form, "dirTxt_Leave", DirTxt, EventArgs.Empty);
+        Assert.Equal(PROMPT, DirTxt.Text);
+        Assert.Equal(SystemColors.GrayText, DirTxt.ForeColor);
+
+        Call(form, "dirTxt_Enter", DirTxt, EventArgs.Empty);
+        DirTxt.Text = gtaDir;
+        Call(form, "dirTxt_Leave", DirTxt, EventArgs.Empty);
+        Assert.Equal(gtaDir, DirTxt.Text);
+    }
+
+    [Fact]
+    public void Drop_FileOrFolderGivesItsFolder_TwoPathsIgnored()
+    {
+        Drop("Form1_DirTxt_DragDrop", datPath);
+        Assert.Equal(Path.Combine(gtaDir, "data"), DirTxt.Text);
+        Assert.Equal(SystemColors.ControlText, DirTxt.ForeColor);
+
+        Drop("Form1_DirTxt_DragDrop", gtaDir);
+        Assert.Equal(gtaDir, DirTxt.Text);
+
+        Drop("Form1_DirTxt_DragDrop", datPath, gtaDir);
+        Assert.Equal(gtaDir, DirTxt.Text);
+    }
+
+    [Fact]
+    public void Drop_ShortcutGivesItsTargetFolder()
+    {
+        string target = Path.Combine(gtaDir, "data");
+        byte[] path = Encoding.Default.GetBytes(target + "\0");
+        byte[] lnk = new byte[0x4C + 4 + 0x1C + path.Length];
+        BitConverter.GetBytes(0x4C).CopyTo(lnk, 0);
+        BitConverter.GetBytes(0x3).CopyTo(lnk, 0x14); //HasLinkTargetIDList | HasLinkInfo
+        BitConverter.GetBytes((ushort)2).CopyTo(lnk, 0x4C); //IDList: only its terminal ID
+        int linkInfo = 0x4C + 4;
+        BitConverter.GetBytes(lnk.Length - linkInfo).CopyTo(lnk, linkInfo);
+        BitConverter.GetBytes(0x1C).CopyTo(lnk, linkInfo + 4);
+        BitConverter.GetBytes(0x1).CopyTo(lnk, linkInfo + 8);
+        BitConverter.GetBytes(0x1C).CopyTo(lnk, linkInfo + 16); //LocalBasePathOffset
+        path.CopyTo(lnk, linkInfo + 0x1C);
+        string lnkPath = Path.Combine(gtaDir, "GTA San Andreas.lnk");
+        File.WriteAllBytes(lnkPath, lnk);
+
+        Drop("Form1_DirTxt_DragDrop", lnkPath);
+        Assert.Equal(target, DirTxt.Text);
+    }
+
+    [Fact]
+    public void DragEnterPreviewsFolder_DragLeaveRestores()
+    {
+        Drop("Form1_DirTxt_DragEnter", gtaDir);
+        Assert.Equal(gtaDir, DirTxt.Text);
+
+        Call(form, "Form1_DirTxt_DragLeave", form, EventArgs.Empty);
+        Assert.Equal(PROMPT, DirTxt.Text);
+        Assert.Equal(SystemColors.GrayText, DirTxt.ForeColor);
+    }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Reflection;
@@ -19,6 +20,8 @@ public class Form1Tests : IDisposable
 
     private readonly string datPath;
 
+    private readonly Timer answerer = new Timer { Interval = 200 };
+
     public Form1Tests()
     {
         Directory.CreateDirectory(Path.Combine(gtaDir, "data", "maps"));
@@ -28,6 +31,7 @@ public class Form1Tests : IDisposable
 
     public void Dispose()
     {
+        answerer.Dispose();
         form.Dispose();
         Directory.Delete(gtaDir, true);
     }
@@ -73,6 +77,21 @@ public class Form1Tests : IDisposable
             res.CopyTo(ms);
             return ms.ToArray();
         }
+    }
+
+    private void Answer(params DialogResult[] results) //answers the modal boxes that open from now on, in turn; Abort once none is left
+    {
+        Queue<DialogResult> answers = new Queue<DialogResult>(results);
+        answerer.Tick += (sender, e) =>
+        {
+            foreach (Form open in Application.OpenForms)
+                if (open.Modal && open.Visible)
+                {
+                    open.DialogResult = answers.Count > 0 ? answers.Dequeue() : DialogResult.Abort;
+                    break;
+                }
+        };
+        answerer.Start();
     }
 
     private void Drop(string eventHandler, params string[] paths)
@@ -177,6 +196,24 @@ public class Form1Tests : IDisposable
         Assert.False((bool)Call(form, "IsInvalidGTADir"));
         DirTxt.Text = Path.Combine(gtaDir, "data");
         Assert.True((bool)Call(form, "IsInvalidGTADir"));
+    }
+
+    [Fact]
+    public void Browse_TakesFolderWithDataMaps_CancelOrOtherFolderShowsPrompt()
+    {
+        FolderBrowserDialog dialog = Field<FolderBrowserDialog>("folderBrsDlg");
+        Answer(DialogResult.Cancel, DialogResult.OK, DialogResult.OK, DialogResult.OK); //the folder dialog thrice, the second time with its warning
+
+        Assert.False((bool)Call(form, "GetGTASADir"));
+        Assert.Equal(PROMPT, DirTxt.Text);
+
+        dialog.SelectedPath = Path.Combine(gtaDir, "data");
+        Assert.False((bool)Call(form, "GetGTASADir"));
+        Assert.Equal(PROMPT, DirTxt.Text);
+
+        dialog.SelectedPath = gtaDir;
+        Assert.True((bool)Call(form, "GetGTASADir"));
+        Assert.Equal(gtaDir, DirTxt.Text);
     }
 
     [Fact]

@@ -66,8 +66,17 @@ namespace SkyRoad_Installer
         private bool Install()
         {
             string SroadDir = Path.Combine(dirTxt.Text, Path.Combine(DIR_DATA_MAPS, DIR_SROAD));
-            if (Directory.Exists(SroadDir)) Directory.Delete(SroadDir, true);
-            Directory.CreateDirectory(SroadDir);
+            try
+            {
+                if (Directory.Exists(SroadDir)) Directory.Delete(SroadDir, true);
+                Directory.CreateDirectory(SroadDir);
+            }
+            catch (Exception exc)
+            {
+                MessageBox.Show("Error while creating \"" + DIR_SROAD + "\": " + exc.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return false;
+            }
+
             string sroad_file_path = Path.Combine(SroadDir, FNAME_SROAD_IPL);
             string ssp_file_path = Path.Combine(SroadDir, FNAME_SSPAWNS_IPL);
 

@@ -169,8 +169,16 @@ public class Form1Tests : IDisposable
     }
 
     [Fact]
-    public void Install_WithoutLAnLine_Fails()
+    public void Install_WithoutLAnLineOrSkyRoadFolder_Fails()
     {
+        byte[] original = File.ReadAllBytes(datPath);
+        string blocker = Path.Combine(gtaDir, "data", "maps", "skyRoad");
+        File.WriteAllText(blocker, ""); //the folder cannot be made, as in a folder the user may not write to
+        Answer(DialogResult.OK); //its error box
+        Assert.False(Install());
+        Assert.Equal(original, File.ReadAllBytes(datPath));
+        File.Delete(blocker);
+
         File.WriteAllLines(datPath, new[] { GTA_DAT[0], GTA_DAT[3] });
 
         Assert.False(Install());

@@ -34,12 +34,12 @@ namespace SkyRoad_Installer {
             this.XBtn = new ButtonEx();
             this.UninstallBtn = new ButtonEx();
             this.InstallBtn = new ButtonEx();
-            this.buttonEx2 = new ButtonEx();
+            this.helpBtn = new ButtonEx();
             ((System.ComponentModel.ISupportInitialize)(this.linkLblPb)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.XBtn)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.UninstallBtn)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.InstallBtn)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.buttonEx2)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.helpBtn)).BeginInit();
             this.SuspendLayout();
             // 
             // browseBtn
@@ -149,19 +149,19 @@ namespace SkyRoad_Installer {
             this.InstallBtn.TabStop = false;
             this.InstallBtn.Click += new System.EventHandler(this.installBtn_Click);
             // 
-            // buttonEx2
+            // helpBtn
             // 
-            this.buttonEx2.BackColor = System.Drawing.Color.Transparent;
-            this.buttonEx2.Image = global::SkyRoad_Installer.Properties.Resources.AboutNormal;
-            this.buttonEx2.Location = new System.Drawing.Point(469, 92);
-            this.buttonEx2.Name = "buttonEx2";
-            this.buttonEx2.OnMouseDownImage = global::SkyRoad_Installer.Properties.Resources.AboutDown;
-            this.buttonEx2.OnMouseOverImage = global::SkyRoad_Installer.Properties.Resources.AboutOver;
-            this.buttonEx2.Size = new System.Drawing.Size(41, 27);
-            this.buttonEx2.SizeMode = System.Windows.Forms.PictureBoxSizeMode.StretchImage;
-            this.buttonEx2.TabIndex = 20;
-            this.buttonEx2.TabStop = false;
-            this.buttonEx2.Click += new System.EventHandler(this.helpBtn_Click);
+            this.helpBtn.BackColor = System.Drawing.Color.Transparent;
+            this.helpBtn.Image = global::SkyRoad_Installer.Properties.Resources.AboutNormal;
+            this.helpBtn.Location = new System.Drawing.Point(469, 92);
+            this.helpBtn.Name = "helpBtn";
+            this.helpBtn.OnMouseDownImage = global::SkyRoad_Installer.Properties.Resources.AboutDown;
+            this.helpBtn.OnMouseOverImage = global::SkyRoad_Installer.Properties.Resources.AboutOver;
+            this.helpBtn.Size = new System.Drawing.Size(41, 27);
+            this.helpBtn.SizeMode = System.Windows.Forms.PictureBoxSizeMode.StretchImage;
+            this.helpBtn.TabIndex = 20;
+            this.helpBtn.TabStop = false;
+            this.helpBtn.Click += new System.EventHandler(this.helpBtn_Click);
             // 
             // Form1
             // 
@@ -172,7 +172,7 @@ namespace SkyRoad_Installer {
             this.BackgroundImage = global::SkyRoad_Installer.Properties.Resources.skyroad_BIG2;
             this.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Stretch;
             this.ClientSize = new System.Drawing.Size(563, 300);
-            this.Controls.Add(this.buttonEx2);
+            this.Controls.Add(this.helpBtn);
             this.Controls.Add(this.InstallBtn);
             this.Controls.Add(this.UninstallBtn);
             this.Controls.Add(this.XBtn);
@@ -199,7 +199,7 @@ namespace SkyRoad_Installer {
             ((System.ComponentModel.ISupportInitialize)(this.XBtn)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.UninstallBtn)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.InstallBtn)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.buttonEx2)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.helpBtn)).EndInit();
             this.ResumeLayout(false);
             this.PerformLayout();
 
@@ -216,6 +216,6 @@ namespace SkyRoad_Installer {
         private ButtonEx XBtn;
         private ButtonEx UninstallBtn;
         private ButtonEx InstallBtn;
-        private ButtonEx buttonEx2;
+        private ButtonEx helpBtn;
     }
 }

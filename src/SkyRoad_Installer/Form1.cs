@@ -112,15 +112,15 @@ namespace SkyRoad_Installer
             //Delete skyroad dir
             //Restore the backup of gta.dat
             
-            string sroadDatPath = Path.Combine(Path.Combine(dirTxt.Text, DIR_DATA), FNAME_GTA_DAT); //path of GTA.dat
+            string gtaDatPath = Path.Combine(Path.Combine(dirTxt.Text, DIR_DATA), FNAME_GTA_DAT); //path of GTA.dat
             string SroadDir = Path.Combine(Path.Combine(dirTxt.Text, DIR_DATA_MAPS), DIR_SROAD); //path of skyRoad's dir
             
             try
             {
                 if (Directory.Exists(SroadDir)) Directory.Delete(SroadDir, true);
-                if (!File.Exists(sroadDatPath + BACKUPEXT)) return false;
-                if (File.Exists(sroadDatPath)) File.Delete(sroadDatPath); //delete previous version
-                File.Move(sroadDatPath + BACKUPEXT, sroadDatPath); //move backup file to it's place
+                if (!File.Exists(gtaDatPath + BACKUPEXT)) return false;
+                if (File.Exists(gtaDatPath)) File.Delete(gtaDatPath); //delete previous version
+                File.Move(gtaDatPath + BACKUPEXT, gtaDatPath); //move backup file to it's place
             }
             catch { return false; }
 

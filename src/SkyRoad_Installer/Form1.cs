@@ -45,7 +45,7 @@ namespace SkyRoad_Installer
             InitializeComponent();
 
             PictureBoxes = new System.Collections.ArrayList();
-            Type PictureBoxType = (new PictureBox()).GetType();
+            Type PictureBoxType = typeof(PictureBox);
 
             foreach (Control eachCtrl in Controls)
             {
